@@ -15,7 +15,7 @@ public class ColliderToMesh : MonoBehaviour
     {
         pc2 = gameObject.GetComponent<PolygonCollider2D>();
         int N = 0;
-        N = pc2.GetTotalPointCount();
+        N = pc2.points.Length;
 
         MeshFilter mf = GetComponent<MeshFilter>();
         Mesh msh = new Mesh();

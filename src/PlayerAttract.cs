@@ -69,7 +69,7 @@ public class PlayerAttract : MonoBehaviour
             if (Vector3.Dot((points[i] - points[i+1]).normalized, (planePoint - points[i]).normalized) < 0)
             {
               Vector2 vecToPlane = planePoint - (Vector2) transform.position;
-              float distToPlane = planes[i].GetDistanceToPoint(transform.position);
+              float distToPlane = Mathf.Abs(planes[i].GetDistanceToPoint(transform.position));
               if (distToPlane < 100)
               {
                 // Returning here also skips torque and wrapping for this frame.

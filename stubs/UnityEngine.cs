@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine: only the members that src/ calls and the host sets or reads. It simulates no physics and renders nothing.
+// A stand-in for the Unity engine: only the members that src/ calls and the host sets or reads.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -59,6 +59,7 @@ public struct Plane
 
 public static class Mathf
 {
+  public static float Abs(float f) => Math.Abs(f);
   public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 }
 
@@ -146,8 +147,8 @@ public class EdgeCollider2D : Collider2D
 
 public class PolygonCollider2D : Collider2D
 {
-  public Vector2[] points;
-  public int GetTotalPointCount() => points.Length;
+  public Vector2[][] paths;
+  public Vector2[] points { get => paths[0]; set => paths = new[] { value }; }
 }
 
 public struct ContactPoint2D

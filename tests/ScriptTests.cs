@@ -67,7 +67,7 @@ public class ScriptTests
   {
     Vector2[] points = { new Vector2(0, 0), new Vector2(4, 0), new Vector2(4, 4), new Vector2(2, 1), new Vector2(0, 4) };
     GameObject shape = new GameObject("Shape");
-    shape.AddComponent<PolygonCollider2D>().points = points;
+    shape.AddComponent<PolygonCollider2D>().paths = new[] { points, new Vector2[3] };
     MeshFilter filter = shape.AddComponent<MeshFilter>();
     shape.AddComponent<MeshRenderer>();
     shape.AddComponent<ColliderToMesh>();
