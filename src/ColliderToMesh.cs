@@ -14,8 +14,7 @@ public class ColliderToMesh : MonoBehaviour
     void Start()
     {
         pc2 = gameObject.GetComponent<PolygonCollider2D>();
-        int N = 0;
-        N = pc2.points.Length;
+        int N = pc2.points.Length;
 
         MeshFilter mf = GetComponent<MeshFilter>();
         Mesh msh = new Mesh();
