@@ -88,8 +88,8 @@ public class Collider2DToLineRenderer : MonoBehaviour
           child.material = material;
           child.startColor = color;
           child.endColor = color;
-          child.startWidth = (collider2D as EdgeCollider2D).edgeRadius * 2;
-          child.endWidth = (collider2D as EdgeCollider2D).edgeRadius * 2;
+          child.startWidth = edge.edgeRadius * 2;
+          child.endWidth = edge.edgeRadius * 2;
           child.numCapVertices = 64;
           child.positionCount = 2;
           child.SetPosition(0, points[i]);
